@@ -141,7 +141,7 @@ public class ArenaTests {
 		Play.Until (() => Play.Find ("Arrow(Clone)") == null, 0.8f);
 		Assert.Equal (-15, arrow.rigidbody2D.velocity.x, 3);
 
-		GameObject away = Play.Make ("Arrow", 7.6f, 0);
+		GameObject away = Play.Make ("Arrow", 7.8f, 0);
 		away.rigidbody2D.velocity = new Vector2 (-15, 0);
 		Play.Run (0.1f);
 		Assert.Equal (-15, away.rigidbody2D.velocity.x);
@@ -185,9 +185,10 @@ public class ArenaTests {
 		Play.Run (0.2f);
 		Assert.Equal (colour.b, Play.Colour ("PlayerOne").b);
 		Host.Release (KeyCode.Joystick1Button4);
+		Play.Run (2.5f);
 		Play.Tap (KeyCode.Joystick1Button4);
 		Assert.Equal (colour.b, Play.Colour ("PlayerOne").b);
-		Play.Run (3);
+		Play.Run (0.2f);
 		Play.Tap (KeyCode.Joystick1Button4);
 		Assert.Equal (colour.b / 2, Play.Colour ("PlayerOne").b);
 	}
@@ -390,6 +391,7 @@ public class ArenaTests {
 		float scale = bubble.transform.localScale.x;
 		Host.Frame ();
 		Assert.Equal (scale - 1 / 60f, bubble.transform.localScale.x, 4);
+		Assert.Equal (scale - 1 / 60f, bubble.transform.localScale.y, 4);
 		Play.Run (0.25f);
 		Assert.DoesNotContain (bubble, Host.Objects);
 		Assert.Equal (0, Play.Find ("Arrow(Clone)").GetComponent<Destroy> ().timer);

@@ -37,6 +37,8 @@ public class MenuTests {
 		Host.SetAxis ("Vertical", -1);
 		Play.Run (0.5f);
 		Assert.Equal (-3, Play.At ("Cursor").y, 0);
+		Host.SetAxis ("Vertical", 0);
+		Host.Frame ();
 		Push ("Vertical", -1);
 		Push ("Vertical", -1);
 		Assert.Equal (-4, Play.At ("Cursor").y, 0);
@@ -51,10 +53,11 @@ public class MenuTests {
 	[Fact]
 	public void HowToPlayShowsTheControlsAndStartsALevelAfterTwoSeconds () {
 		Play.Load ("HowToPlay");
+		Play.Run (1.9f);
 		Play.Tap (KeyCode.Joystick1Button0);
 		Assert.Contains ("Right Bumper: Shoot", Play.Find ("HowToPlayText").GetComponent<GUIText> ().text);
 		Assert.EndsWith ("Items:", Play.Find ("ItemsText").GetComponent<GUIText> ().text);
-		Play.Run (2);
+		Play.Run (0.1f);
 		Assert.Equal ("HowToPlay", Host.Scene);
 		Host.Press (KeyCode.Joystick2Button7);
 		Play.Run (0.5f);
@@ -125,9 +128,10 @@ public class MenuTests {
 	[Fact]
 	public void CreditsGoToTheMainMenuAfterTwoSeconds () {
 		Play.Load ("Credits");
+		Play.Run (1.9f);
 		Play.Tap (KeyCode.Joystick2Button0);
 		Assert.Equal ("Credits", Host.Scene);
-		Play.Run (2);
+		Play.Run (0.1f);
 		Play.Tap (KeyCode.Joystick1Button7);
 		Assert.Equal ("MainMenu", Host.Scene);
 	}
