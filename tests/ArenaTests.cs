@@ -63,15 +63,15 @@ public class ArenaTests {
 		Play.Put ("PlayerOne", -5, 3);
 		Host.SetAxis ("Horizontal", 1);
 		Play.Run (0.5f);
-		Assert.Equal (-3.5f, Play.At ("PlayerOne").x, 1);
+		Assert.Equal (-3.5f, Play.At ("PlayerOne").x, 0.05);
 		Host.SetAxis ("BowHorizontal2", -1);
 		Host.SetAxis ("BowVertical2", 1);
 		Host.Frame ();
-		Assert.Equal (135, Play.Find ("PlayerTwoBow").transform.eulerAngles.z, 3);
+		Assert.Equal (135, Play.Find ("PlayerTwoBow").transform.eulerAngles.z, 0.001);
 		Host.SetAxis ("BowHorizontal2", 0);
 		Host.SetAxis ("BowVertical2", 0);
 		Host.Frame ();
-		Assert.Equal (135, Play.Find ("PlayerTwoBow").transform.eulerAngles.z, 3);
+		Assert.Equal (135, Play.Find ("PlayerTwoBow").transform.eulerAngles.z, 0.001);
 	}
 
 	[Fact]
@@ -97,15 +97,15 @@ public class ArenaTests {
 		Play.Put ("PlayerOne", -5, 3);
 		Play.Tap (KeyCode.Joystick1Button5);
 		GameObject arrow = Play.Find ("Arrow(Clone)");
-		Assert.Equal (15, arrow.rigidbody2D.velocity.x, 3);
-		Assert.Equal (0, arrow.rigidbody2D.velocity.y, 3);
+		Assert.Equal (15, arrow.rigidbody2D.velocity.x, 0.001);
+		Assert.Equal (0, arrow.rigidbody2D.velocity.y, 0.001);
 		Assert.Single (Play.All ("ShootFX(Clone)"));
-		Assert.Equal (1 / 60f, Play.Colour ("PlayerOneBow").a, 3);
+		Assert.Equal (1 / 60f, Play.Colour ("PlayerOneBow").a, 0.001);
 		Play.Run (0.5f);
 		Play.Tap (KeyCode.Joystick1Button5);
 		Assert.Single (Play.All ("Arrow(Clone)"));
 		Play.Run (0.5f);
-		Assert.Equal (1, Play.Colour ("PlayerOneBow").a, 3);
+		Assert.Equal (1, Play.Colour ("PlayerOneBow").a, 0.001);
 		Play.Tap (KeyCode.Joystick1Button5);
 		Assert.True (Play.Find ("Arrow(Clone)").transform.position.x < -4);
 	}
@@ -139,7 +139,7 @@ public class ArenaTests {
 		Play.Run (0.2f);
 		Assert.True (arrow.rigidbody2D.velocity.x < 0);
 		Play.Until (() => Play.Find ("Arrow(Clone)") == null, 0.8f);
-		Assert.Equal (-15, arrow.rigidbody2D.velocity.x, 3);
+		Assert.Equal (-15, arrow.rigidbody2D.velocity.x, 0.001);
 
 		GameObject away = Play.Make ("Arrow", 7.8f, 0);
 		away.rigidbody2D.velocity = new Vector2 (-15, 0);
@@ -204,7 +204,7 @@ public class ArenaTests {
 		Assert.Single (Play.All ("FlagPickUpFX(Clone)"));
 		float x = Play.At ("PlayerOne").x;
 		Play.Run (0.25f);
-		Assert.Equal (0.6f, Play.At ("PlayerOne").x - x, 2);
+		Assert.Equal (0.6f, Play.At ("PlayerOne").x - x, 0.005);
 
 		Play.Put ("PlayerOne", -5.5f, 0);
 		Host.SetAxis ("Horizontal", -1);
@@ -275,7 +275,7 @@ public class ArenaTests {
 		Assert.Equal (2, Play.All ("PowerUpFX(Clone)").Length);
 		Host.SetAxis ("Horizontal", 1);
 		Play.Run (0.5f);
-		Assert.Equal (-2.75f, Play.At ("PlayerOne").x, 1);
+		Assert.Equal (-2.75f, Play.At ("PlayerOne").x, 0.05);
 		Play.Put ("PlayerTwo", -1.5f, 3);
 		Host.SetAxis ("Horizontal", 0);
 		Play.Tap (KeyCode.Joystick2Button5);
@@ -286,7 +286,7 @@ public class ArenaTests {
 		Play.Put ("PlayerOne", -5, 3);
 		Host.SetAxis ("Horizontal", 1);
 		Play.Run (0.5f);
-		Assert.Equal (-3.5f, Play.At ("PlayerOne").x, 1);
+		Assert.Equal (-3.5f, Play.At ("PlayerOne").x, 0.05);
 		Assert.Null (Play.Find ("PowerUp_Speed(Clone)"));
 
 		Host.SetAxis ("Horizontal", 0);
@@ -351,7 +351,7 @@ public class ArenaTests {
 		Host.Frame ();
 		float spin = enemy.GetComponent<EnemyController> ().spinSpeed;
 		Assert.InRange (System.Math.Abs (spin), 200, 399);
-		Assert.Equal (spin / 60, enemy.transform.eulerAngles.z, 3);
+		Assert.Equal (spin / 60, enemy.transform.eulerAngles.z, 0.001);
 		Assert.InRange (enemy.rigidbody2D.velocity.x, 1, 2);
 		Play.Put ("Enemy(Clone)", 0, 4);
 		Play.Until (() => enemy.rigidbody2D.velocity.y < 0, 1);
@@ -376,9 +376,9 @@ public class ArenaTests {
 			tracks[i] = track.GetComponent<SpriteRenderer> ().color.g;
 			marker[i] = Play.Colour ("EnemySpawnMarker(Clone)").b;
 		}
-		Assert.Equal (0.6f, tracks.Min (), 1);
+		Assert.Equal (0.6f, tracks.Min (), 0.05);
 		Assert.Equal (1, tracks.Max ());
-		Assert.Equal (0.6f, marker.Min (), 1);
+		Assert.Equal (0.6f, marker.Min (), 0.05);
 		Assert.Equal (1, marker.Max ());
 	}
 
@@ -390,8 +390,8 @@ public class ArenaTests {
 		GameObject bubble = Play.Find ("Bubble(Clone)");
 		float scale = bubble.transform.localScale.x;
 		Host.Frame ();
-		Assert.Equal (scale - 1 / 60f, bubble.transform.localScale.x, 4);
-		Assert.Equal (scale - 1 / 60f, bubble.transform.localScale.y, 4);
+		Assert.Equal (scale - 1 / 60f, bubble.transform.localScale.x, 0.0001);
+		Assert.Equal (scale - 1 / 60f, bubble.transform.localScale.y, 0.0001);
 		Play.Run (0.25f);
 		Assert.DoesNotContain (bubble, Host.Objects);
 		Assert.Equal (0, Play.Find ("Arrow(Clone)").GetComponent<Destroy> ().timer);

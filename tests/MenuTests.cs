@@ -15,12 +15,12 @@ public class MenuTests {
 	public void MainMenuMovesTheCursorAndShootsIntoTheChosenScene () {
 		Play.Load ("MainMenu");
 		Push ("Vertical2", -1);
-		Assert.Equal (-3, Play.At ("Cursor").y, 0);
+		Assert.Equal (-3, Play.At ("Cursor").y, 0.25);
 		Assert.Single (Play.All ("MenuSwitchFX(Clone)"));
 		Play.Run (1);
 		Play.Tap (KeyCode.Joystick2Button5);
 		GameObject arrow = Play.Find ("Arrow(Clone)");
-		Assert.Equal (15, arrow.rigidbody2D.velocity.x, 3);
+		Assert.Equal (15, arrow.rigidbody2D.velocity.x, 0.001);
 		Assert.True (arrow.transform.position.x > -3);
 		Assert.Single (Play.All ("FlagReturnFX(Clone)"));
 		Play.Run (0.5f);
@@ -31,17 +31,17 @@ public class MenuTests {
 	public void MainMenuStopsAtItsEndsActsOncePerPushAndWaitsOneSecond () {
 		Play.Load ("MainMenu");
 		Push ("Vertical", 1);
-		Assert.Equal (-2, Play.At ("Cursor").y, 0);
+		Assert.Equal (-2, Play.At ("Cursor").y, 0.25);
 		Play.Tap (KeyCode.Joystick1Button0);
 		Assert.Null (Play.Find ("Arrow(Clone)"));
 		Host.SetAxis ("Vertical", -1);
 		Play.Run (0.5f);
-		Assert.Equal (-3, Play.At ("Cursor").y, 0);
+		Assert.Equal (-3, Play.At ("Cursor").y, 0.25);
 		Host.SetAxis ("Vertical", 0);
 		Host.Frame ();
 		Push ("Vertical", -1);
 		Push ("Vertical", -1);
-		Assert.Equal (-4, Play.At ("Cursor").y, 0);
+		Assert.Equal (-4, Play.At ("Cursor").y, 0.25);
 		Assert.Equal (2, Play.All ("MenuSwitchFX(Clone)").Length);
 		Play.Run (0.5f);
 		Play.Tap (KeyCode.Joystick1Button0);
@@ -143,16 +143,16 @@ public class MenuTests {
 		float time = Play.Find ("Music").GetComponent<AudioSource> ().time;
 		Play.Load ("HowToPlay");
 		Play.Run (0.5f);
-		Assert.Equal (time + 0.5f, Play.Find ("Music").GetComponent<AudioSource> ().time, 1);
+		Assert.Equal (time + 0.5f, Play.Find ("Music").GetComponent<AudioSource> ().time, 0.05);
 		Play.Load ("Credits");
 		Play.Run (0.5f);
-		Assert.Equal (0.5f, Play.Find ("Music").GetComponent<AudioSource> ().time, 1);
+		Assert.Equal (0.5f, Play.Find ("Music").GetComponent<AudioSource> ().time, 0.05);
 		Play.Load ("Level1");
 		Play.Run (1);
 		time = Play.Find ("Music").GetComponent<AudioSource> ().time;
 		Play.Load ("Level3");
 		Play.Run (0.5f);
-		Assert.Equal (time + 0.5f, Play.Find ("Music").GetComponent<AudioSource> ().time, 1);
+		Assert.Equal (time + 0.5f, Play.Find ("Music").GetComponent<AudioSource> ().time, 0.05);
 	}
 
 	[Fact]
@@ -163,8 +163,8 @@ public class MenuTests {
 			Host.Frame ();
 			xs[i] = Play.At ("ArrowRight").x;
 		}
-		Assert.Equal (3.4f, xs.Min (), 1);
-		Assert.Equal (3.6f, xs.Max (), 1);
+		Assert.Equal (3.4f, xs.Min (), 0.05);
+		Assert.Equal (3.6f, xs.Max (), 0.05);
 
 		Play.Load ("MainMenu");
 		float[] ys = new float[120];
@@ -172,7 +172,7 @@ public class MenuTests {
 			Host.Frame ();
 			ys[i] = Play.At ("Cursor").y;
 		}
-		Assert.Equal (-2, ys.Min (), 1);
-		Assert.Equal (-1.8f, ys.Max (), 1);
+		Assert.Equal (-2, ys.Min (), 0.05);
+		Assert.Equal (-1.8f, ys.Max (), 0.05);
 	}
 }
