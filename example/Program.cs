@@ -25,7 +25,7 @@ public static class Program {
 				Show ();
 			else if (words[0] == "axis" && words.Length == 3 && Number (words[2], out number))
 				Host.SetAxis (words[1], number);
-			else if ((words[0] == "down" || words[0] == "up") && words.Length == 2 && Enum.TryParse (words[1], out key) && Enum.IsDefined (key)) {
+			else if ((words[0] == "down" || words[0] == "up") && words.Length == 2 && Enum.TryParse (words[1], out key) && key.ToString () == words[1]) {
 				if (words[0] == "down")
 					Host.Press (key);
 				else
