@@ -210,7 +210,7 @@ public class ArenaTests {
 		Host.SetAxis ("Horizontal", -1);
 		Play.Run (0.2f);
 		Assert.Equal (1, BoardController.PlayerOneScore);
-		Assert.Equal ("1", Play.Find ("PlayerOneScore").GetComponent<GUIText> ().text);
+		Assert.Equal ("1", Play.Text ("PlayerOneScore"));
 		Assert.Equal (6.5f, Play.At ("Flag2").x);
 		Assert.Null (Play.Find ("Circle(Clone)"));
 		Assert.Single (Play.All ("FlagReturnFX(Clone)"));
@@ -311,7 +311,7 @@ public class ArenaTests {
 		Assert.Equal (20, Play.At ("HUD").y);
 		Capture ("PlayerTwo", "Horizontal2", -1);
 		Assert.Equal (0, Play.At ("HUD").y);
-		Assert.Equal ("Player 2 wins this round!!", Play.Find ("EndGameText").GetComponent<GUIText> ().text);
+		Assert.Equal ("Player 2 wins this round!!", Play.Text ("EndGameText"));
 		Assert.True (GameConstants.GameOver);
 		Host.SetAxis ("Horizontal", 1);
 		float x = Play.At ("PlayerOne").x;
@@ -323,7 +323,7 @@ public class ArenaTests {
 		Level ();
 		GameConstants.NumLives = 1;
 		Capture ("PlayerOne", "Horizontal", 1);
-		Assert.Equal ("Player 1 wins this round!!", Play.Find ("EndGameText").GetComponent<GUIText> ().text);
+		Assert.Equal ("Player 1 wins this round!!", Play.Text ("EndGameText"));
 	}
 
 	[Fact]

@@ -55,8 +55,8 @@ public class MenuTests {
 		Play.Load ("HowToPlay");
 		Play.Run (1.9f);
 		Play.Tap (KeyCode.Joystick1Button0);
-		Assert.Contains ("Right Bumper: Shoot", Play.Find ("HowToPlayText").GetComponent<GUIText> ().text);
-		Assert.EndsWith ("Items:", Play.Find ("ItemsText").GetComponent<GUIText> ().text);
+		Assert.Contains ("Right Bumper: Shoot", Play.Text ("HowToPlayText"));
+		Assert.EndsWith ("Items:", Play.Text ("ItemsText"));
 		Play.Run (0.1f);
 		Assert.Equal ("HowToPlay", Host.Scene);
 		Host.Press (KeyCode.Joystick2Button7);
@@ -73,7 +73,7 @@ public class MenuTests {
 		Host.Frame ();
 		Push ("Horizontal", 1);
 		Assert.Equal (4, GameConstants.NumLives);
-		Assert.Equal ("Sprites/Numbers/04", Play.Find ("Lives").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("Sprites/Numbers/04", Play.SpriteName ("Lives"));
 		Push ("Vertical", -1);
 		Assert.Equal (-0.5f, Play.At ("ArrowLeft").y);
 		Push ("Horizontal2", -1);
@@ -81,7 +81,7 @@ public class MenuTests {
 		Push ("Vertical2", -1);
 		Play.Tap (KeyCode.Joystick1Button0);
 		Assert.True (GameConstants.EnemySpawning);
-		Assert.Equal ("Sprites/Menu/Menu_SquareChecked", Play.Find ("Enemies").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("Sprites/Menu/Menu_SquareChecked", Play.SpriteName ("Enemies"));
 		Push ("Vertical", -1);
 		Push ("Horizontal", 1);
 		Assert.Equal (-3.5f, Play.At ("ArrowRight").y);
@@ -92,9 +92,9 @@ public class MenuTests {
 
 		Host.Load ("Options");
 		Host.Frame ();
-		Assert.Equal ("Sprites/Numbers/04", Play.Find ("Lives").GetComponent<SpriteRenderer> ().sprite.name);
-		Assert.Equal ("Sprites/Menu/Menu_SquareChecked", Play.Find ("Bouncy").GetComponent<SpriteRenderer> ().sprite.name);
-		Assert.Equal ("Sprites/Menu/Menu_Low", Play.Find ("Rarity").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("Sprites/Numbers/04", Play.SpriteName ("Lives"));
+		Assert.Equal ("Sprites/Menu/Menu_SquareChecked", Play.SpriteName ("Bouncy"));
+		Assert.Equal ("Sprites/Menu/Menu_Low", Play.SpriteName ("Rarity"));
 	}
 
 	[Fact]
@@ -108,9 +108,9 @@ public class MenuTests {
 		for (int i = 0; i < 10; i++)
 			Push ("Horizontal", 1);
 		Assert.Equal (11, GameConstants.NumLives);
-		Assert.Equal ("Sprites/Numbers/Inf", Play.Find ("Lives").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("Sprites/Numbers/Inf", Play.SpriteName ("Lives"));
 		Push ("Horizontal", -1);
-		Assert.Equal ("Sprites/Numbers/10", Play.Find ("Lives").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("Sprites/Numbers/10", Play.SpriteName ("Lives"));
 		for (int i = 0; i < 5; i++)
 			Push ("Vertical", -1);
 		Assert.Equal (-3.5f, Play.At ("ArrowLeft").y);
@@ -119,7 +119,7 @@ public class MenuTests {
 		for (int i = 0; i < 3; i++)
 			Push ("Horizontal", 1);
 		Assert.Equal (2, GameConstants.ItemsRarity);
-		Assert.Equal ("Sprites/Menu/Menu_High", Play.Find ("Rarity").GetComponent<SpriteRenderer> ().sprite.name);
+		Assert.Equal ("Sprites/Menu/Menu_High", Play.SpriteName ("Rarity"));
 		Push ("Horizontal", -1);
 		Push ("Horizontal", -1);
 		Assert.False (GameConstants.Items);

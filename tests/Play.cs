@@ -60,6 +60,14 @@ static class Play {
 		return Find (name).GetComponent<SpriteRenderer> ().color;
 	}
 
+	public static string SpriteName (string name) {
+		return Find (name).GetComponent<SpriteRenderer> ().sprite.name;
+	}
+
+	public static string Text (string name) {
+		return Find (name).GetComponent<GUIText> ().text;
+	}
+
 	public static GameObject Make (string prefab, float x, float y) {
 		return (GameObject)UnityEngine.Object.Instantiate (Resources.Load ("Prefabs/" + prefab), new Vector3 (x, y, 0), Quaternion.identity);
 	}
