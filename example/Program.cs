@@ -52,7 +52,8 @@ public static class Program {
 		return float.TryParse (word, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 	}
 
-	// A line an object: name, tag, position, and its sprite's name, colour and text where it has them
+	// A line an object: name, tag, position, and its sprite's name, colour and text, angle, scale,
+	// sorting order and music time where it has them
 	static void Show () {
 		foreach (GameObject gameObject in Host.Objects) {
 			Vector3 position = gameObject.transform.position;
@@ -65,6 +66,19 @@ public static class Program {
 			GUIText text = gameObject.GetComponent<GUIText> ();
 			if (text != null)
 				line += " text \"" + (text.text ?? "").Replace ("\n", "\\n") + "\"";
+			// Angle as 0 to under 360, as it reads once rounded
+			float angle = ((float)Math.Round (gameObject.transform.eulerAngles.z, 2) % 360 + 360) % 360;
+			if (angle != 0)
+				line += " angle " + Format (angle);
+			Vector3 scale = gameObject.transform.localScale;
+			if (scale.x != 1 || scale.y != 1)
+				line += " scale " + Format (scale.x) + " " + Format (scale.y);
+			Renderer renderer = gameObject.GetComponent<Renderer> ();
+			if (renderer != null && renderer.sortingOrder != 0)
+				line += " order " + renderer.sortingOrder;
+			AudioSource audio = gameObject.GetComponent<AudioSource> ();
+			if (audio != null)
+				line += " time " + Format (audio.time);
 			Console.WriteLine (line);
 		}
 	}
