@@ -155,7 +155,7 @@ public class ArrowController : MonoBehaviour {
 		}
 		
 		// Enemy, kill it (chance to spawn powerup depends on rarity)
-		if (GameConstants.Items && coll.tag == "Enemy") {
+		if (coll.tag == "Enemy") {
 		
 			// Easy
 			if(GameConstants.ItemsRarity == 1){
@@ -171,7 +171,7 @@ public class ArrowController : MonoBehaviour {
 					SpawnPowerUp();
 			}
 			
-			// Enemies are only destroyed by arrows when Items is on.
+			// Any arrow destroys the enemy; with Items off (rarity None) nothing drops.
 			Destroy (coll.gameObject);
 		}	
 	}

@@ -154,10 +154,9 @@ public class ArenaTests {
 		Play.Make ("Enemy", -3.5f, 3);
 		Play.Tap (KeyCode.Joystick1Button5);
 		Play.Run (0.2f);
-		Assert.NotNull (Play.Find ("Enemy(Clone)"));
+		Assert.Null (Play.Find ("Enemy(Clone)"));
 		Assert.DoesNotContain (Host.Objects, o => o.name.StartsWith ("PowerUp"));
 
-		Object.Destroy (Play.Find ("Enemy(Clone)"));
 		GameConstants.Items = true;
 		GameConstants.ItemsRarity = 2;
 		for (int shot = 0; !Host.Objects.Any (o => o.name.StartsWith ("PowerUp")); shot++) {
