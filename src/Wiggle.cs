@@ -21,9 +21,9 @@ public class Wiggle : MonoBehaviour {
 	void Update () {
         if (goingRight)
         {
-            Vector3 left = transform.position;
-            left.x += Time.deltaTime * speed;
-            transform.position = left;
+            Vector3 right = transform.position;
+            right.x += Time.deltaTime * speed;
+            transform.position = right;
             Vector3 myPos = transform.position;
             // The direction flips once the object is more than distance past the centre, so it can
             // overshoot by up to one frame's step.
@@ -34,9 +34,9 @@ public class Wiggle : MonoBehaviour {
         }
         else
         {
-            Vector3 right = transform.position;
-            right.x -= Time.deltaTime * speed;
-            transform.position = right;
+            Vector3 left = transform.position;
+            left.x -= Time.deltaTime * speed;
+            transform.position = left;
             if(initialX - transform.position.x > distance)
             {
                 goingRight = !goingRight;
