@@ -21,11 +21,9 @@ public class Bouncing : MonoBehaviour {
         if (goingUp)
         {
             transform.position += new Vector3(0, Time.deltaTime * speed, 0);
-            Vector3 myPos = transform.position;
-
             // The flip only happens after passing the limit, so the object can go a little past it
             // within one frame.
-            if (myPos.y > initialHeight + height)
+            if (transform.position.y > initialHeight + height)
             {
                 goingUp = !goingUp;
             }

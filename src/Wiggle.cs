@@ -24,10 +24,9 @@ public class Wiggle : MonoBehaviour {
             Vector3 right = transform.position;
             right.x += Time.deltaTime * speed;
             transform.position = right;
-            Vector3 myPos = transform.position;
             // The direction flips once the object is more than distance past the centre, so it can
             // overshoot by up to one frame's step.
-            if (myPos.x - initialX > distance)
+            if (transform.position.x - initialX > distance)
             {
                 goingRight = !goingRight;
             }
