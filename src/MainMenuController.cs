@@ -13,7 +13,7 @@ public class MainMenuController : MonoBehaviour {
 	private int finalState;
 	
 	// Sound FX
-	private Object shootFX;
+	private Object menuSwitchFX;
 	private Object flagReturnFX;
 	
 	// Shooting a flag
@@ -23,7 +23,7 @@ public class MainMenuController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		shootFX = Resources.Load("Prefabs/Sounds/MenuSwitchFX");
+		menuSwitchFX = Resources.Load("Prefabs/Sounds/MenuSwitchFX");
 		flagReturnFX = Resources.Load("Prefabs/Sounds/FlagReturnFX");
 		
 		// Change Cursor to random color
@@ -47,7 +47,7 @@ public class MainMenuController : MonoBehaviour {
 				// One step per stick push; movement is re-enabled only once both sticks return
 				// near center.
 				canMove = false;
-				Instantiate(shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate(menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 		
@@ -58,7 +58,7 @@ public class MainMenuController : MonoBehaviour {
 				cursor.transform.position = new Vector3(-3f, -1*(state+2), 0);
 				cursor.GetComponent<Bouncing>().initialHeight = -1*(state+2);
 				canMove = false;
-				Instantiate(shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate(menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 		

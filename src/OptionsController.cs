@@ -10,7 +10,7 @@ public class OptionsController : MonoBehaviour {
 	public GameObject arrowRight;
 	public GameObject arrowLeft;
 
-	private Object shootFX;
+	private Object menuSwitchFX;
 	private Object flagReturnFX;
 
 	private int state;
@@ -27,7 +27,7 @@ public class OptionsController : MonoBehaviour {
 	/// stored values; state 1 puts the arrows on the lives row.
 	/// </summary>
 	void Start () {
-		shootFX = Resources.Load ("Prefabs/Sounds/MenuSwitchFX");
+		menuSwitchFX = Resources.Load ("Prefabs/Sounds/MenuSwitchFX");
 		flagReturnFX = Resources.Load ("Prefabs/Sounds/FlagReturnFX");
 		state = 1;
 		numLives = GameConstants.NumLives;
@@ -69,7 +69,7 @@ public class OptionsController : MonoBehaviour {
 				state = 2;
 				canMove = false;
 				ModifyArrows ();
-				Instantiate (shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate (menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 		if (canMove && state == 2) {
@@ -77,7 +77,7 @@ public class OptionsController : MonoBehaviour {
 				state = 3;
 				canMove = false;
 				ModifyArrows ();
-				Instantiate (shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate (menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 		if (canMove && state == 3) {
@@ -85,7 +85,7 @@ public class OptionsController : MonoBehaviour {
 				state = 4;
 				canMove = false;
 				ModifyArrows ();
-				Instantiate (shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate (menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 
@@ -96,7 +96,7 @@ public class OptionsController : MonoBehaviour {
 				state = 1;
 				canMove = false;
 				ModifyArrows ();
-				Instantiate (shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate (menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 		if (canMove && state == 3) {
@@ -104,7 +104,7 @@ public class OptionsController : MonoBehaviour {
 				state = 2;
 				canMove = false;
 				ModifyArrows ();
-				Instantiate (shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate (menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 		if (canMove && state == 4) {
@@ -112,7 +112,7 @@ public class OptionsController : MonoBehaviour {
 				state = 3;
 				canMove = false;
 				ModifyArrows ();
-				Instantiate (shootFX, BoardController.CamPos, Quaternion.identity);
+				Instantiate (menuSwitchFX, BoardController.CamPos, Quaternion.identity);
 			}
 		}
 
