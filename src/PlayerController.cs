@@ -209,10 +209,10 @@ public class PlayerController : MonoBehaviour {
 	/// matched by exactly one false call. Overlapping immunities that end separately each double
 	/// the colour, and values clipped at 1 are not restored.
 	/// </summary>
-	protected void RenderImmunity(bool b) {
+	protected void RenderImmunity(bool immune) {
 		Color color = GetComponent<SpriteRenderer> ().color;
 
-		if (b) {
+		if (immune) {
 			color.r = color.r / immunityColorMult;
 			color.g = color.g / immunityColorMult;
 			color.b = color.b / immunityColorMult;
