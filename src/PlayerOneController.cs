@@ -8,7 +8,7 @@ public class PlayerOneController : PlayerController {
 
     protected override void Movement()
     {
-        // Carrying the flag slows the player to 80% of speed, so with speed 5 the cap is 4 units
+        // Carrying the flag slows the player to 80% of speed, so with speed 3 the cap is 2.4 units
         // per second.
         float maxSpeed = speed;
 
